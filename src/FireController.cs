@@ -40,7 +40,7 @@ public class FireController : MonoBehaviour {
 
     public void checkAiming()
     {
-        if (SniperView.aimState == AimState.Normal)
+        if (SniperView.aimState == AimState.NotAiming)
         {
             sniperView.EnterAiming();
         }

@@ -15,3 +15,238 @@ public delegate void UsersubCompletedEventHandler(object sender, UsersubComplete
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
 public delegate void UseRemCompletedEventHandler(object sender, UseRemCompletedEventArgs e);
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
+[System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="WebService1Soap")]
+[System.ServiceModel.XmlSerializerFormatAttribute()]
+public interface WebService1Soap {
+    
+    /// <remarks/>
+    [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/GetTop10", ReplyAction="*")]
+    Account[] GetTop10(string key);
+    
+    /// <remarks/>
+    [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/GetMyRank", ReplyAction="*")]
+    string GetMyRank(string username, string uniqeId, string key);
+    
+    /// <remarks/>
+    [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/GetMyScore", ReplyAction="*")]
+    string GetMyScore(string username, string uniqeId, string key);
+    
+    /// <remarks/>
+    [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/UserUpPnt", ReplyAction="*")]
+    bool UserUpPnt(string username, string uniqeId, string score);
+    
+    /// <remarks/>
+    [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/Usersub", ReplyAction="*")]
+    bool Usersub(string username, string uniqeId, string score);
+    
+    /// <remarks/>
+    [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/UseRem", ReplyAction="*")]
+    bool UseRem(string username, string uniqeId, string key);
+}
+
+/// <remarks/>
+/// <summary>
+/// The address comes from SNIPER_WEBSERVICE_URL; by default the web service stand-in on this machine.
+/// </summary>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
+public partial class WebService1 : System.ServiceModel.ClientBase<WebService1Soap>, WebService1Soap {
+    
+    public const string ADDRESS_VARIABLE = "SNIPER_WEBSERVICE_URL";
+    
+    public const string DEFAULT_ADDRESS = "http://127.0.0.1:5080/WebService1.asmx";
+    
+    public static string ServiceAddress {
+        get {
+            return System.Environment.GetEnvironmentVariable(ADDRESS_VARIABLE) ?? DEFAULT_ADDRESS;
+        }
+    }
+    
+    /// <remarks/>
+    public WebService1() : 
+            base(new System.ServiceModel.BasicHttpBinding(), new System.ServiceModel.EndpointAddress(ServiceAddress)) {
+    }
+    
+    /// <remarks/>
+    public Account[] GetTop10(string key) {
+        return base.Channel.GetTop10(key);
+    }
+    
+    /// <remarks/>
+    public string GetMyRank(string username, string uniqeId, string key) {
+        return base.Channel.GetMyRank(username, uniqeId, key);
+    }
+    
+    /// <remarks/>
+    public string GetMyScore(string username, string uniqeId, string key) {
+        return base.Channel.GetMyScore(username, uniqeId, key);
+    }
+    
+    /// <remarks/>
+    public bool UserUpPnt(string username, string uniqeId, string score) {
+        return base.Channel.UserUpPnt(username, uniqeId, score);
+    }
+    
+    /// <remarks/>
+    public bool Usersub(string username, string uniqeId, string score) {
+        return base.Channel.Usersub(username, uniqeId, score);
+    }
+    
+    /// <remarks/>
+    public bool UseRem(string username, string uniqeId, string key) {
+        return base.Channel.UseRem(username, uniqeId, key);
+    }
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
+[System.SerializableAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+public partial class Account {
+    
+    private string nameField;
+    
+    private string scoreField;
+    
+    /// <remarks/>
+    public string Name {
+        get {
+            return this.nameField;
+        }
+        set {
+            this.nameField = value;
+        }
+    }
+    
+    /// <remarks/>
+    public string Score {
+        get {
+            return this.scoreField;
+        }
+        set {
+            this.scoreField = value;
+        }
+    }
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
+public partial class GetTop10CompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    
+    private object[] results;
+    
+    internal GetTop10CompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+            base(exception, cancelled, userState) {
+        this.results = results;
+    }
+    
+    /// <remarks/>
+    public Account[] Result {
+        get {
+            this.RaiseExceptionIfNecessary();
+            return ((Account[])(this.results[0]));
+        }
+    }
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
+public partial class GetMyRankCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    
+    private object[] results;
+    
+    internal GetMyRankCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+            base(exception, cancelled, userState) {
+        this.results = results;
+    }
+    
+    /// <remarks/>
+    public string Result {
+        get {
+            this.RaiseExceptionIfNecessary();
+            return ((string)(this.results[0]));
+        }
+    }
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
+public partial class GetMyScoreCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    
+    private object[] results;
+    
+    internal GetMyScoreCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+            base(exception, cancelled, userState) {
+        this.results = results;
+    }
+    
+    /// <remarks/>
+    public string Result {
+        get {
+            this.RaiseExceptionIfNecessary();
+            return ((string)(this.results[0]));
+        }
+    }
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
+public partial class UserUpPntCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    
+    private object[] results;
+    
+    internal UserUpPntCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+            base(exception, cancelled, userState) {
+        this.results = results;
+    }
+    
+    /// <remarks/>
+    public bool Result {
+        get {
+            this.RaiseExceptionIfNecessary();
+            return ((bool)(this.results[0]));
+        }
+    }
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
+public partial class UsersubCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    
+    private object[] results;
+    
+    internal UsersubCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+            base(exception, cancelled, userState) {
+        this.results = results;
+    }
+    
+    /// <remarks/>
+    public bool Result {
+        get {
+            this.RaiseExceptionIfNecessary();
+            return ((bool)(this.results[0]));
+        }
+    }
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
+public partial class UseRemCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    
+    private object[] results;
+    
+    internal UseRemCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+            base(exception, cancelled, userState) {
+        this.results = results;
+    }
+    
+    /// <remarks/>
+    public bool Result {
+        get {
+            this.RaiseExceptionIfNecessary();
+            return ((bool)(this.results[0]));
+        }
+    }
+}
