@@ -332,7 +332,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// What the last frame showed: the scene, the camera, each visible sprite, each enabled
+		/// What the last frame showed: the scene, the camera, each visible sprite (its world position
+		/// and size), each enabled
 		/// GUIText and GUITexture, and each GUI control.
 		/// </summary>
 		public static string ScreenText()
@@ -352,7 +353,8 @@ namespace UnityEngine
 					{
 						string image = sprite.sprite.texture == null ? "" : sprite.sprite.texture.name;
 						if (sprite.sprite.name != "") image = sprite.sprite.name + "/" + image;
-						text.AppendLine("sprite " + go.name + " [" + image + "] " + (Vector2)go.transform.position);
+						Vector3 size = sprite.bounds.size;
+						text.AppendLine("sprite " + go.name + " [" + image + "] " + (Vector2)go.transform.position + string.Format(CultureInfo.InvariantCulture, " {0:F2}x{1:F2}", size.x, size.y));
 					}
 					if (guiText != null && guiText.enabled) text.AppendLine("guitext \"" + guiText.text + "\" " + (Vector2)go.transform.position);
 					if (guiTexture != null && guiTexture.enabled && guiTexture.texture != null) text.AppendLine("guitexture [" + guiTexture.texture.name + "] " + (Vector2)go.transform.position);

@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
-		public override string ToString() { return string.Format("({0:F2}, {1:F2})", x, y); }
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y); }
 	}
 
 	public struct Vector3
@@ -49,7 +49,7 @@ namespace UnityEngine
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-		public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 	}
 
 	/// <summary>
@@ -96,7 +96,7 @@ namespace UnityEngine
 			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 		}
 
-		public override string ToString() { return string.Format("[{0:F0},{1:F0},{2:F0},{3:F0}]", x, y, width, height); }
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "[{0:F0},{1:F0},{2:F0},{3:F0}]", x, y, width, height); }
 	}
 
 	public struct Bounds
