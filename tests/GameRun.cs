@@ -77,6 +77,7 @@ namespace Tests
 			Environment.SetEnvironmentVariable(WebService1.ADDRESS_VARIABLE, address + WebService.Program.Path);
 			Scenes.deleteAllPrefs = deleteAllPrefs;
 			prefs = prefs ?? Path.Combine(Path.GetTempPath(), "sniper-" + Guid.NewGuid() + ".json");
+			UnityEngine.Random.seed = 7;
 			UnityEngine.HeadlessPlayer.Start(Scenes.First, prefs);
 			return prefs;
 		}
@@ -143,8 +144,8 @@ namespace Tests
 
 		public static float Timer()
 		{
-			Match m = Regex.Match(Screen(), "box \"(\\d+):(\\d+):\\d+\"");
-			return int.Parse(m.Groups[1].Value) * 60 + int.Parse(m.Groups[2].Value);
+			Match m = Regex.Match(Screen(), "box \"(\\d+):(\\d+):(\\d+)\"");
+			return int.Parse(m.Groups[1].Value) * 60 + int.Parse(m.Groups[2].Value) + int.Parse(m.Groups[3].Value) / 100f;
 		}
 
 		/// <summary>
