@@ -236,6 +236,9 @@ namespace Example
 		{
 			Camera camera = MainCamera();
 			CameraController cameraController = camera.gameObject.AddComponent<CameraController>();
+			cameraController.xCameraLimit = 12f;
+			cameraController.yCameraLimit = 3f;
+			cameraController.sensitivity = 0.1f;
 			cameraController.blurEffect = camera.gameObject.AddComponent<BlurEffect>();
 			cameraController.blurEffect.enabled = false;
 			Camera scopeCamera = Make("Scope Camera", camera.transform, 0, 0).AddComponent<Camera>();

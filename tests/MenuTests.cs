@@ -191,7 +191,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void WebServiceKeepsTheScoreSentAndIsSilentWhenDown()
+		public void WebServiceKeepsTheScoreSentForgetsADeletedPlayerAndIsSilentWhenDown()
 		{
 			Start(true);
 			NewPlayer("English", "Sami");
@@ -199,6 +199,8 @@ namespace Tests
 			Assert.Equal("0", WebServiceManager.INSTANCE.GetMyScore(player.name, player.uniqeId));
 			Assert.True(WebServiceManager.INSTANCE.UpdateScore(player.name, player.uniqeId, 700));
 			Assert.Equal("700", WebServiceManager.INSTANCE.GetMyScore(player.name, player.uniqeId));
+			ProfileManager.INSTANCE.DeletePlayer(player);
+			Assert.Null(Accounts.ScoreOf(player.name, player.uniqeId));
 			Start(false);
 			Assert.Null(WebServiceManager.INSTANCE.GetMyScore(player.name, player.uniqeId));
 		}
