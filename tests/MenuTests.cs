@@ -118,7 +118,7 @@ namespace Tests
 			Do("click settings_btn", "wait 0.1");
 			Assert.Contains("label \"(0.25)\"", Do("click 430 280", "wait 0.1", "screen"));
 			Assert.Equal(0.25f, AudioListener.volume, 2);
-			Button back = Object.FindObjectOfType<SettingsPage>().back_btn;
+			Button back = ((SettingsPage)Object.FindObjectOfType(typeof(SettingsPage))).back_btn;
 			Texture englishBack = back.spriteRenderer.sprite.texture;
 			string screen = Do("click Persian", "wait 0.1", "screen");
 			Assert.Contains("box \"تنظیمات\"", screen);

@@ -132,7 +132,6 @@ namespace UnityEngine
 		public Sprite sprite;
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
-		public Color color = Color.white;
 
 		public override Bounds bounds
 		{
@@ -159,7 +158,6 @@ namespace UnityEngine
 	public sealed class GUITexture : Behaviour
 	{
 		public Texture texture;
-		public Color color = Color.white;
 	}
 
 	public class Collider2D : Behaviour
@@ -184,7 +182,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
 
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -205,7 +202,7 @@ namespace UnityEngine
 				{
 					if (collider.enabled && collider.bounds.Contains(origin))
 					{
-						return new RaycastHit2D { collider = collider, point = origin };
+						return new RaycastHit2D { collider = collider };
 					}
 				}
 			}

@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		public static float time { get { return now; } }
 
-		public static int frameCount { get { return frame; } }
 	}
 
 	public static class Screen
@@ -40,13 +39,8 @@ namespace UnityEngine
 		public static string loadedLevelName { get { return currentLevel; } }
 
 		/// <summary>
-		/// The scene is swapped at the end of the frame.
+		/// The scene is swapped at the end of the frame; the operation is done once it has woken.
 		/// </summary>
-		public static void LoadLevel(string name)
-		{
-			pendingLevel = name;
-		}
-
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			pendingLevel = name;
@@ -197,12 +191,8 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape,
 		LeftShift,
-		RightShift,
-		Space,
-		Return,
 	}
 
 	/// <summary>

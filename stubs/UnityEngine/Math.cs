@@ -12,9 +12,6 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
 
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
@@ -28,7 +25,6 @@ namespace UnityEngine
 		public float z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -38,14 +34,7 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
-		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
-		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-		public override bool Equals(object other) { return other is Vector3 && this == (Vector3)other; }
-		public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
@@ -65,8 +54,6 @@ namespace UnityEngine
 		{
 			return new Quaternion { zAngle = axis.z < 0 ? -angle : angle };
 		}
-
-		public Vector3 eulerAngles { get { return new Vector3(0, 0, zAngle); } }
 	}
 
 	public struct Color
@@ -134,8 +121,6 @@ namespace UnityEngine
 		static System.Random generator = new System.Random();
 
 		public static int seed { set { generator = new System.Random(value); } }
-
-		public static float value { get { return (float)generator.NextDouble(); } }
 
 		/// <summary>
 		/// As in Unity, the int form excludes max and the float form includes it.

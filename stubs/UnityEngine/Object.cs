@@ -39,8 +39,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-
 		public static Object Instantiate(Object original) { return Scene.Clone(original, null, null); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Scene.Clone(original, position, rotation); }
@@ -60,8 +58,6 @@ namespace UnityEngine
 			GameObject go = target as GameObject ?? (target as Component).gameObject;
 			go.transform.root.gameObject.keptOnLoad = true;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		/// <summary>
 		/// Only components of active objects in the live scene are found, not prefabs.
@@ -89,8 +85,6 @@ namespace UnityEngine
 
 		public int layer;
 		public string tag = "Untagged";
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -140,8 +134,6 @@ namespace UnityEngine
 			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		}
 
-		public T GetComponentInChildren<T>() where T : Component { return transform.GetComponentInChildren<T>(); }
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		/// <summary>
@@ -166,11 +158,7 @@ namespace UnityEngine
 
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-
-		public T[] GetComponents<T>() where T : Component { return owner.GetComponents<T>(); }
 
 		/// <summary>
 		/// Looks at this object, then depth first at its active children.
@@ -240,10 +228,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index) { return children[index]; }
 
 		public void Translate(float x, float y, float z) { position += new Vector3(x, y, z); }
 
