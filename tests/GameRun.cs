@@ -39,10 +39,13 @@ namespace Tests
 		static WebApplication server;
 		static string serverUrl;
 		public static WebService.AccountStore Accounts;
+		static readonly string prefsFolder = Path.Combine(Path.GetTempPath(), "sniper-tests-" + Guid.NewGuid());
 
 		static GameRun()
 		{
 			Scenes.Register();
+			Directory.CreateDirectory(prefsFolder);
+			AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(prefsFolder, true);
 		}
 
 		static int FreePort()
@@ -76,7 +79,7 @@ namespace Tests
 			string address = online ? Server() : "http://127.0.0.1:" + FreePort();
 			Environment.SetEnvironmentVariable(WebService1.ADDRESS_VARIABLE, address + WebService.Program.Path);
 			Scenes.deleteAllPrefs = deleteAllPrefs;
-			prefs = prefs ?? Path.Combine(Path.GetTempPath(), "sniper-" + Guid.NewGuid() + ".json");
+			prefs = prefs ?? Path.Combine(prefsFolder, Guid.NewGuid() + ".json");
 			UnityEngine.Random.seed = 7;
 			UnityEngine.HeadlessPlayer.Start(Scenes.First, prefs);
 			return prefs;

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return HeadlessPlayer.FrameTime * timeScale; } }
 
 		public static float time { get { return now; } }
-
 	}
 
 	public static class Screen
