@@ -277,7 +277,7 @@ namespace UnityEngine
 			{
 				if (e.Key == state && e.Value.Key > before && e.Value.Key <= stateTime && !destroyed)
 				{
-					Scene.SendMessage(gameObject, e.Value.Value);
+					Scene.SendMessage(gameObject, e.Value.Value, true);
 				}
 			}
 		}

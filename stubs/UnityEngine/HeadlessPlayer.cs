@@ -180,24 +180,16 @@ namespace UnityEngine
 			}
 			if (over != hovered)
 			{
-				if (hovered != null) SendMouse(hovered, "OnMouseExit");
-				if (over != null) SendMouse(over, "OnMouseEnter");
+				if (hovered != null) Scene.SendMessage(hovered, "OnMouseExit", false);
+				if (over != null) Scene.SendMessage(over, "OnMouseEnter", false);
 				hovered = over;
 			}
 			if (worldClick && over != null)
 			{
-				SendMouse(over, "OnMouseDown");
-				SendMouse(over, "OnMouseUpAsButton");
+				Scene.SendMessage(over, "OnMouseDown", false);
+				Scene.SendMessage(over, "OnMouseUpAsButton", false);
 			}
 			worldClick = false;
-		}
-
-		static void SendMouse(GameObject target, string message)
-		{
-			foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-			{
-				if (!script.destroyed) Scene.Call(script, message);
-			}
 		}
 
 		public static void Quit()

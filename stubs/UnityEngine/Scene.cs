@@ -48,14 +48,17 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void SendMessage(GameObject target, string name)
+		/// <summary>
+		/// Calls the method on every script of the object; an animation event warns when none has it.
+		/// </summary>
+		internal static void SendMessage(GameObject target, string name, bool requireReceiver)
 		{
 			bool received = false;
 			foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
 			{
 				if (!script.destroyed) received |= Call(script, name);
 			}
-			if (!received) Debug.LogWarning("No receiver for " + name + " on " + target.name);
+			if (!received && requireReceiver) Debug.LogWarning("No receiver for " + name + " on " + target.name);
 		}
 
 		/// <summary>
