@@ -110,16 +110,25 @@ namespace UnityEngine
 
 		static bool Running(MonoBehaviour script) { return script.started && script.enabled; }
 
-		static void Frame()
+		/// <summary>
+		/// As in Unity, a script enabled by a mouse message starts before the Updates of that frame.
+		/// </summary>
+		static void StartEnabledScripts()
 		{
-			Time.frame++;
-			Time.now += Time.deltaTime;
 			ForEachScript(s => s.awoken && !s.started && s.enabled, s =>
 			{
 				s.started = true;
 				Scene.Call(s, "Start");
 			});
+		}
+
+		static void Frame()
+		{
+			Time.frame++;
+			Time.now += Time.deltaTime;
+			StartEnabledScripts();
 			MouseMessages();
+			StartEnabledScripts();
 			ForEachScript(Running, s => Scene.Call(s, "Update"));
 			ForEachScript(s => true, RunCoroutinesAndInvokes);
 			foreach (GameObject go in Scene.objects.ToArray())
