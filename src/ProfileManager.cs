@@ -59,9 +59,16 @@ public class ProfileManager : Singleton<ProfileManager>
 		return GetPlayerInSlot(PlayerPrefs.GetInt(PREFS_SELECTED_PLAYER, -1));
 	}
 
+	/// <summary>
+	/// While a menu is up its tablet shows the newly selected player at once.
+	/// </summary>
 	public void SetSelectedPlayer(Player player)
 	{
 		PlayerPrefs.SetInt(PREFS_SELECTED_PLAYER, GetPlayerIndex(player));
+		if (FirstMenuController.INSTANCE != null)
+		{
+			FirstMenuController.INSTANCE.SetStatsPlayer();
+		}
 	}
 
 	public void SetFirstPlayerAsSelected()
@@ -118,10 +125,6 @@ public class ProfileManager : Singleton<ProfileManager>
 		if (InternetChecker.INSTANCE.isInternetAvailable)
 		{
 			WebServiceManager.INSTANCE.AddUser(player.name, player.uniqeId, 0);
-		}
-		if (FirstMenuController.INSTANCE != null)
-		{
-			FirstMenuController.INSTANCE.SetStatsPlayer();
 		}
 	}
 

@@ -60,11 +60,22 @@ namespace Tests
 			Assert.Equal(6, Regex.Matches(screen, "toggle \"P\\d\"").Count);
 			Assert.DoesNotContain("P7", screen);
 			Assert.Contains("toggle \"P6\" [190,460,200,30] on", screen);
-			Assert.Contains("toggle \"P2\" [190,320,200,30] on", Do("click P2", "wait 0.1", "screen"));
+			PlayerPrefs.SetInt("user1Iraqscore", 700);
+			screen = Do("click P2", "wait 0.1", "screen");
+			Assert.Contains("toggle \"P2\" [190,320,200,30] on", screen);
+			Assert.Contains("guitext \"P2 : Player\"", screen);
+			Assert.Contains("guitext \"700 : Total score\"", screen);
 			screen = Do("click delete_btn", "wait 0.1", "screen");
 			Assert.DoesNotContain("P2", screen);
 			Assert.Contains("toggle \"P1\" [190,285,200,30] on", screen);
+			Assert.Contains("guitext \"P1 : Player\"", screen);
 			Assert.Equal(5, ProfileManager.INSTANCE.GetAllPlayers().Count);
+			for (int left = 5; left > 0; left--)
+			{
+				screen = Do("click delete_btn", "wait 0.1", "screen");
+			}
+			Assert.Contains("box \"Please enter your name\"", screen);
+			Assert.DoesNotContain(": Player", screen);
 		}
 
 		[Fact]
