@@ -131,122 +131,24 @@ public partial class Account {
     }
 }
 
-/// <remarks/>
-[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
-public partial class GetTop10CompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-    
-    private object[] results;
-    
-    internal GetTop10CompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-            base(exception, cancelled, userState) {
-        this.results = results;
-    }
-    
-    /// <remarks/>
-    public Account[] Result {
-        get {
-            this.RaiseExceptionIfNecessary();
-            return ((Account[])(this.results[0]));
-        }
-    }
+/// <summary>
+/// What the asynchronous calls' handlers would be handed. The game makes its calls synchronously,
+/// so these carry nothing.
+/// </summary>
+public class GetTop10CompletedEventArgs : System.EventArgs {
 }
 
-/// <remarks/>
-[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
-public partial class GetMyRankCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-    
-    private object[] results;
-    
-    internal GetMyRankCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-            base(exception, cancelled, userState) {
-        this.results = results;
-    }
-    
-    /// <remarks/>
-    public string Result {
-        get {
-            this.RaiseExceptionIfNecessary();
-            return ((string)(this.results[0]));
-        }
-    }
+public class GetMyRankCompletedEventArgs : System.EventArgs {
 }
 
-/// <remarks/>
-[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
-public partial class GetMyScoreCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-    
-    private object[] results;
-    
-    internal GetMyScoreCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-            base(exception, cancelled, userState) {
-        this.results = results;
-    }
-    
-    /// <remarks/>
-    public string Result {
-        get {
-            this.RaiseExceptionIfNecessary();
-            return ((string)(this.results[0]));
-        }
-    }
+public class GetMyScoreCompletedEventArgs : System.EventArgs {
 }
 
-/// <remarks/>
-[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
-public partial class UserUpPntCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-    
-    private object[] results;
-    
-    internal UserUpPntCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-            base(exception, cancelled, userState) {
-        this.results = results;
-    }
-    
-    /// <remarks/>
-    public bool Result {
-        get {
-            this.RaiseExceptionIfNecessary();
-            return ((bool)(this.results[0]));
-        }
-    }
+public class UserUpPntCompletedEventArgs : System.EventArgs {
 }
 
-/// <remarks/>
-[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
-public partial class UsersubCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-    
-    private object[] results;
-    
-    internal UsersubCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-            base(exception, cancelled, userState) {
-        this.results = results;
-    }
-    
-    /// <remarks/>
-    public bool Result {
-        get {
-            this.RaiseExceptionIfNecessary();
-            return ((bool)(this.results[0]));
-        }
-    }
+public class UsersubCompletedEventArgs : System.EventArgs {
 }
 
-/// <remarks/>
-[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.0.30319.1")]
-public partial class UseRemCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-    
-    private object[] results;
-    
-    internal UseRemCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-            base(exception, cancelled, userState) {
-        this.results = results;
-    }
-    
-    /// <remarks/>
-    public bool Result {
-        get {
-            this.RaiseExceptionIfNecessary();
-            return ((bool)(this.results[0]));
-        }
-    }
+public class UseRemCompletedEventArgs : System.EventArgs {
 }
