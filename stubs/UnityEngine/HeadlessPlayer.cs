@@ -334,8 +334,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// What the last frame showed: the scene, the camera, each visible sprite (its world position
-		/// and size), each enabled
-		/// GUIText and GUITexture, and each GUI control.
+		/// and size), each enabled GUIText and GUITexture, and each GUI control.
 		/// </summary>
 		public static string ScreenText()
 		{
