@@ -59,8 +59,8 @@ public class FirstMenuController : MonoBehaviour
 			else 
 			if(ProfileManager.INSTANCE.GetSelectedPlayer() == null)
 			{
-					// When a profile exists but none is selected, the first player is selected and
-					// the stats captions are left unchanged on this pass.
+					// When a profile exists but none is selected, the first player is selected, and
+					// selecting fills the stats captions.
 					ProfileManager.INSTANCE.SetFirstPlayerAsSelected();
 			}
 			else
