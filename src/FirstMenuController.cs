@@ -142,17 +142,18 @@ public class FirstMenuController : MonoBehaviour
 			//  Check userName in tablet
 			if(ProfileManager.INSTANCE.IsProfileCreated())
 			{
-			// The offsets come from texture pixel sizes added to world positions, then pass
-			// through two camera conversions before reaching the GUIText.
+			// The offsets are texture pixel sizes added to the tablet's screen position, which is
+			// then turned into the GUIText's viewport position.
 			float tableSpriteHeight = tablet.sprite.texture.height / 1.7f;
 			float tableSpriteWidth = tablet.sprite.texture.width  / 2;
 
-			Vector3 pos = new Vector3(tablet.transform.position.x + (tableSpriteWidth / 2f), tablet.transform.position.y + tableSpriteHeight, tablet.transform.position.z);	
-			usernameGuiText.transform.position = Camera.main.WorldToViewportPoint(Camera.main.ScreenToViewportPoint(pos));
+			Vector3 tabletPos = Camera.main.WorldToScreenPoint(tablet.transform.position);
+			Vector3 pos = new Vector3(tabletPos.x + (tableSpriteWidth / 2f), tabletPos.y + tableSpriteHeight, tabletPos.z);	
+			usernameGuiText.transform.position = Camera.main.ScreenToViewportPoint(pos);
 			usernameGuiText.enabled = true;
 			
-			pos = new Vector3(tablet.transform.position.x - (tableSpriteWidth * 3.5f), tablet.transform.position.y + tableSpriteHeight, tablet.transform.position.z);	
-			ScoreGuiText.transform.position = Camera.main.WorldToViewportPoint(Camera.main.ScreenToViewportPoint(pos));
+			pos = new Vector3(tabletPos.x - (tableSpriteWidth * 3.5f), tabletPos.y + tableSpriteHeight, tabletPos.z);	
+			ScoreGuiText.transform.position = Camera.main.ScreenToViewportPoint(pos);
 			ScoreGuiText.enabled = true;
 			
 			SetCaptions();

@@ -127,8 +127,9 @@ public class HighscorePage : MonoBehaviour
 			float tableSpriteHeight = tablet.sprite.texture.height / 1.85f;
 			float tableSpriteWidth = tablet.sprite.texture.width  / 2;
 			
-			Vector3 pos = new Vector3(tablet.transform.position.x - (tableSpriteWidth * 3.5f), tablet.transform.position.y + tableSpriteHeight, tablet.transform.position.z);	
-			rankingGuiText.transform.position = Camera.main.WorldToViewportPoint(Camera.main.ScreenToViewportPoint(pos));
+			Vector3 tabletPos = Camera.main.WorldToScreenPoint(tablet.transform.position);
+			Vector3 pos = new Vector3(tabletPos.x - (tableSpriteWidth * 3.5f), tabletPos.y + tableSpriteHeight, tabletPos.z);	
+			rankingGuiText.transform.position = Camera.main.ScreenToViewportPoint(pos);
 			
 				string rank = null;
 				if(InternetChecker.INSTANCE.isInternetAvailable){

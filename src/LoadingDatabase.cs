@@ -45,15 +45,12 @@ public class LoadingDatabase : MonoBehaviour {
 		);
 
 		Vector2 viewPositionDiskGui = Camera.main.ScreenToViewportPoint(guiPosition);
-		Vector2 posicionNormalizadaDiscoGui = Camera.main.WorldToViewportPoint(viewPositionDiskGui);
-		guiDatabase.transform.position = posicionNormalizadaDiscoGui;
+		guiDatabase.transform.position = viewPositionDiskGui;
 
-		guiCaption.transform.position = Camera.main.WorldToViewportPoint(
-			Camera.main.ScreenToViewportPoint(
-				new Vector2(
-					guiPosition.x,
-					guiPosition.y - guiDatabase.texture.height
-				)
+		guiCaption.transform.position = Camera.main.ScreenToViewportPoint(
+			new Vector2(
+				guiPosition.x,
+				guiPosition.y - guiDatabase.texture.height
 			)
 		);
 	}

@@ -13,7 +13,9 @@ namespace Tests
 		public void FirstRunLoadsTheMenuBehindTheLoadingIndicatorAndOffersThreeLanguages()
 		{
 			Start(false);
-			Assert.Contains("guitexture [loading]", Do("wait 0.07", "screen"));
+			string loading = Do("wait 0.07", "screen");
+			Assert.Contains("guitexture [loading] (0.95, 0.82)", loading);
+			Assert.Contains("guitext \"Loading\" (0.95, 0.73)", loading);
 			string screen = Do("wait 0.5", "screen");
 			Assert.Contains("scene FirstMenu", screen);
 			Assert.DoesNotContain("guitexture", screen);
@@ -42,8 +44,8 @@ namespace Tests
 			string screen = Do("type Ann", "click OK", "wait 0.1", "screen");
 			Assert.DoesNotContain("Please enter your name", screen);
 			Assert.Equal("Ann", ProfileManager.INSTANCE.GetSelectedPlayer().name);
-			Assert.Contains("guitext \"Ann : Player\"", screen);
-			Assert.Contains("guitext \"0 : Total score\"", screen);
+			Assert.Contains("guitext \"Ann : Player\" (0.87, 1.00)", screen);
+			Assert.Contains("guitext \"0 : Total score\" (0.40, 1.00)", screen);
 		}
 
 		[Fact]
@@ -157,7 +159,7 @@ namespace Tests
 			NewPlayer("English", "Omar");
 			screen = Do("click scores_btn", "wait 0.1", "screen");
 			Assert.Contains("label \"No internet connection\"", screen);
-			Assert.Contains("guitext \"Unknown : Rank\"", screen);
+			Assert.Contains("guitext \"Unknown : Rank\" (0.40, 0.99)", screen);
 		}
 
 		[Fact]
