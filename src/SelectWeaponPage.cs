@@ -55,8 +55,8 @@ public class SelectWeaponPage : MonoBehaviour
 		back_btn.imageButtonHover		= Sprite.Create(backActive, 	new Rect(0, 0, backNormal.width, backNormal.height), 		new Vector2(0.5f, 0.5f));
 		
 		
-		start_btn.imageButtonHover		= Sprite.Create(startActive,	new Rect(0, 0, sayadNormal.width, sayadNormal.height), 		new Vector2(0.5f, 0.5f));
-		start_btn.imageButtonNormal		= Sprite.Create(startNormal,	new Rect(0, 0, sayadNormal.width, sayadNormal.height), 		new Vector2(0.5f, 0.5f));
+		start_btn.imageButtonHover		= Sprite.Create(startActive,	new Rect(0, 0, startActive.width, startActive.height), 		new Vector2(0.5f, 0.5f));
+		start_btn.imageButtonNormal		= Sprite.Create(startNormal,	new Rect(0, 0, startNormal.width, startNormal.height), 		new Vector2(0.5f, 0.5f));
 		
 		
 		shaher_btn.imageButtonNormal	= Sprite.Create(shaherNormal,	new Rect(0, 0, shaherActive.width, shaherActive.height), 	new Vector2(0.5f, 0.5f));

@@ -37,7 +37,11 @@ namespace Tests
 		{
 			Start(false);
 			NewPlayer("English", "Ann");
-			Do("click fight_btn", "click selectWeapon", "click sayad_btn", "click start_btn", "wait 0.5");
+			Texture start = SmartLocalization.LanguageManager.Instance.GetTexture("Button.start_h");
+			start.width = 300;
+			start.height = 100;
+			Assert.Contains("sprite start_btn [Button.start_h] (3.00, -3.00) 3.00x1.00", Do("click fight_btn", "click selectWeapon", "wait 0.1", "screen"));
+			Do("click sayad_btn", "click start_btn", "wait 0.5");
 			Assert.Equal("sayad", GameManager.INSTANCE.selectedWeapon);
 			Assert.Equal("Iraq", GameManager.INSTANCE.currentLevelName);
 			Assert.Contains("scene Iraq", Screen());
