@@ -172,26 +172,26 @@ public class StatsPage : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fits the texture to the screen by comparing whole-number width/height quotients (1920x1080
-	/// gives 1). The result is centred horizontally, and its top edge is always 0.
+	/// Fits the texture to the screen by comparing width/height ratios (1920x1080 gives 1.78). The
+	/// result is centred horizontally, and its top edge is always 0.
 	/// </summary>
 	Rect calculateScalePosition(int textureWidth, int textureHeight)
 	{
 		int faceHeight;
 		int faceWidth;
 		
-		int screenRatio = screenWidth/ screenHeight;
-		int intextureRatio = textureWidth / textureHeight;
+		float screenRatio = (float)screenWidth/ screenHeight;
+		float intextureRatio = (float)textureWidth / textureHeight;
 		
 		if(intextureRatio <= screenRatio)
 		{
 			faceHeight=screenHeight;
-			faceWidth = screenHeight * intextureRatio;		
+			faceWidth = (int)(screenHeight * intextureRatio);		
 		}
 		else
 		{
 			faceWidth = screenWidth;
-			faceHeight = faceWidth/intextureRatio;
+			faceHeight = (int)(faceWidth/intextureRatio);
 		}
 		float x = screenWidth /2 - faceWidth /2;
 		return new Rect(x,(faceHeight-faceHeight),faceWidth,faceHeight);		

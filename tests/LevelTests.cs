@@ -172,6 +172,7 @@ namespace Tests
 			string screen = Do("wait 80", "screen");
 			Assert.Contains("label \"Enemies killed : 1\"", screen);
 			Assert.Contains("label \"Accuracy : 100.0 %\"", screen);
+			Assert.Contains("texture \"stats_tablet\" [160,0,960,720]", screen);
 			Assert.Contains("label \"Score : " + score + "\"", screen);
 			Assert.Contains("label \"Best level score : " + score + "\"", screen);
 			Assert.Contains("label \"Score needed for the next level : 6000\"", screen);
