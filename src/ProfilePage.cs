@@ -67,10 +67,12 @@ public class ProfilePage : MonoBehaviour {
 			ShowCreateProfileMessage();
 		}
 
-		// At six players, the add button's collider is turned off to stop further clicks; nothing
-		// here turns it back on when the count drops.
+		// At six players, the add button's collider is turned off to stop further clicks, and it
+		// is turned back on when the count drops.
 		if (playersCount == 6) {
 			newUser_btn.enableCollider = false;
+		} else {
+			newUser_btn.enableCollider = true;
 		}
 	}
 

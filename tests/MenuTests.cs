@@ -72,7 +72,8 @@ namespace Tests
 			Assert.Contains("toggle \"P1\" [190,285,200,30] on", screen);
 			Assert.Contains("guitext \"P1 : Player\"", screen);
 			Assert.Equal(5, ProfileManager.INSTANCE.GetAllPlayers().Count);
-			for (int left = 5; left > 0; left--)
+			Assert.Contains("toggle \"P8\"", Do("click newUser_btn", "wait 0.1", "type P8", "click OK", "wait 0.1", "screen"));
+			for (int left = 6; left > 0; left--)
 			{
 				screen = Do("click delete_btn", "wait 0.1", "screen");
 			}
