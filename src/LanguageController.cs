@@ -32,10 +32,10 @@ public class LanguageController : Singleton<LanguageController>  {
 				languageManager.ChangeLanguage("en-US");
 			}
 
-			// A supported system language is applied last and overrides the saved or default
-			// choice.
+			// A supported system language replaces the default on a first run; a saved choice is
+			// kept.
 			SmartCultureInfo systemLanguage = languageManager.GetSupportedSystemLanguage();
-			if(systemLanguage != null)
+			if(systemLanguage != null && PlayerPrefs.GetInt(GameManager.IS_FIRST_TIME_RUN_GAME)!=1)
 				languageManager.ChangeLanguage(systemLanguage);
 
 			availableLanguages = GetAvailableLanguage();        

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using SmartLocalization;
@@ -29,6 +30,7 @@ namespace Tests
 			NewPlayer("Arabic", "Ali");
 			Do("quit");
 			Start(false, prefs);
+			CultureInfo.CurrentUICulture = new CultureInfo("en-US");
 			string screen = Do("wait 0.5", "screen");
 			Assert.DoesNotContain("Select Language", screen);
 			Assert.Contains("[background_arabic/background_arabic]", screen);
