@@ -57,6 +57,8 @@ public class Encyclopedia : MonoBehaviour {
     /// </summary>
     private void SetImageLocalize()
     {
+        if (loadedImages != null)
+            foreach (Sprite old in loadedImages) Destroy(old);
         loadedImages = new Sprite[images.Length];
         for (int index = 0; index < images.Length; index++)
         {

@@ -124,7 +124,13 @@ namespace UnityEngine
 			GameObject go = target as GameObject;
 			if (go == null)
 			{
-				Component component = (Component)target;
+				Component component = target as Component;
+				if (component == null)
+				{
+					// An asset such as a sprite only stops being usable.
+					target.destroyed = true;
+					return;
+				}
 				if (component.gameObject.activeInHierarchy && component is MonoBehaviour && ((MonoBehaviour)component).awoken && ((MonoBehaviour)component).enabled)
 				{
 					Call((MonoBehaviour)component, "OnDisable");
