@@ -181,20 +181,20 @@ public class StatsPage : MonoBehaviour {
 		int faceWidth;
 		
 		float screenRatio = (float)screenWidth/ screenHeight;
-		float intextureRatio = (float)textureWidth / textureHeight;
+		float textureRatio = (float)textureWidth / textureHeight;
 		
-		if(intextureRatio <= screenRatio)
+		if(textureRatio <= screenRatio)
 		{
 			faceHeight=screenHeight;
-			faceWidth = (int)(screenHeight * intextureRatio);		
+			faceWidth = (int)(screenHeight * textureRatio);		
 		}
 		else
 		{
 			faceWidth = screenWidth;
-			faceHeight = (int)(faceWidth/intextureRatio);
+			faceHeight = (int)(faceWidth/textureRatio);
 		}
 		float x = screenWidth /2 - faceWidth /2;
-		return new Rect(x,(faceHeight-faceHeight),faceWidth,faceHeight);		
+		return new Rect(x,0,faceWidth,faceHeight);		
 	
 	}
 
