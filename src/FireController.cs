@@ -121,8 +121,7 @@ public class FireController : MonoBehaviour {
 
     Vector2 getScreenPosCenter()
     {
-        Vector2 origin = scopeCamera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, scopeCamera.nearClipPlane));
-        return origin;
+        return scopeCamera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, scopeCamera.nearClipPlane));
     }
 
     private void CheckHit(RaycastHit2D hit)

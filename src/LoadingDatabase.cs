@@ -44,8 +44,7 @@ public class LoadingDatabase : MonoBehaviour {
 			Screen.height - (guiDatabase.texture.height*2)
 		);
 
-		Vector2 viewPositionDiskGui = Camera.main.ScreenToViewportPoint(guiPosition);
-		guiDatabase.transform.position = viewPositionDiskGui;
+		guiDatabase.transform.position = Camera.main.ScreenToViewportPoint(guiPosition);
 
 		guiCaption.transform.position = Camera.main.ScreenToViewportPoint(
 			new Vector2(

@@ -29,8 +29,7 @@ public class WebServiceManager : Singleton<WebServiceManager>
 	{
 		try
 		{
-			var resultStr = obrotixService.GetMyRank(username, uniqeId, SECRET_KEY);
-			return resultStr;
+			return obrotixService.GetMyRank(username, uniqeId, SECRET_KEY);
 		}
 		catch (Exception ex)
 		{
@@ -47,8 +46,7 @@ public class WebServiceManager : Singleton<WebServiceManager>
 			// The score is sent as encrypted text built from its decimal string; score calls use
 			// SHARED_SECRET, not SECRET_KEY.
 			var encryptedScore = Encryptor.EncryptStringAES(score.ToString(), SHARED_SECRET);
-			var resultVal = obrotixService.UserUpPnt(username, uniqeId, encryptedScore);
-			return resultVal;
+			return obrotixService.UserUpPnt(username, uniqeId, encryptedScore);
 		}
 		catch (Exception ex)
 		{
@@ -63,8 +61,7 @@ public class WebServiceManager : Singleton<WebServiceManager>
 		var result = new Account[0];
 		try
 		{
-			result = obrotixService.GetTop10(SECRET_KEY);
-			return result;
+			return obrotixService.GetTop10(SECRET_KEY);
 		}
 		catch (Exception ex)
 		{
@@ -77,8 +74,7 @@ public class WebServiceManager : Singleton<WebServiceManager>
 	{
 		try
 		{
-			var resultStr = obrotixService.GetMyScore(username, uniqeId, SECRET_KEY);
-			return resultStr;
+			return obrotixService.GetMyScore(username, uniqeId, SECRET_KEY);
 		}
 		catch (Exception ex)
 		{
@@ -92,8 +88,7 @@ public class WebServiceManager : Singleton<WebServiceManager>
 		try
 		{
 			var encryptedScore = Encryptor.EncryptStringAES(score.ToString(), SHARED_SECRET);
-			var resultVal = obrotixService.Usersub(username, uniqeId, encryptedScore);
-			return resultVal;
+			return obrotixService.Usersub(username, uniqeId, encryptedScore);
 		}
 		catch (Exception ex)
 		{
@@ -106,8 +101,7 @@ public class WebServiceManager : Singleton<WebServiceManager>
 	{
 		try
 		{
-			var resultVal = obrotixService.UseRem(username, uniqeId, SECRET_KEY);
-			return resultVal;
+			return obrotixService.UseRem(username, uniqeId, SECRET_KEY);
 		}
 		catch (Exception ex)
 		{
