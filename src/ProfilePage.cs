@@ -69,7 +69,7 @@ public class ProfilePage : MonoBehaviour {
 
 		// At six players, the add button's collider is turned off to stop further clicks, and it
 		// is turned back on when the count drops.
-		if (playersCount == 6) {
+		if (playersCount == ProfileManager.MAX_PLAYERS) {
 			newUser_btn.enableCollider = false;
 		} else {
 			newUser_btn.enableCollider = true;

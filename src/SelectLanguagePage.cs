@@ -23,7 +23,7 @@ public class SelectLanguagePage : MonoBehaviour {
 	void Start () {
 		languageManager = Singleton<LanguageController>.INSTANCE.GetLanguageManager ();
 		// GetInt returns 0 when the key is missing, so a fresh install takes the first-run path.
-		firstTimeGameRun = PlayerPrefs.GetInt ("firstTimeGameRun_v1.1");
+		firstTimeGameRun = PlayerPrefs.GetInt (GameManager.IS_FIRST_TIME_RUN_GAME);
 		if (firstTimeGameRun == 1) {
 			SelectSavedLanguage();
 		} else {
@@ -32,14 +32,14 @@ public class SelectLanguagePage : MonoBehaviour {
 	}
 
 	private void SelectSavedLanguage() {
-		selectedLanguageCode = PlayerPrefs.GetString("lenguageSelectedCode_v1.1");
+		selectedLanguageCode = PlayerPrefs.GetString(LanguageController.LANGUAGE_SELECTED_CODE_PREFS);
 		SelectLanguage (languageManager.GetCultureInfo(selectedLanguageCode));
 	}
 
 	private void FirstViewGame() {
 		// The first run wipes all saved prefs before setting its flag.
 		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt("firstTimeGameRun_v1.1", 1);
+		PlayerPrefs.SetInt(GameManager.IS_FIRST_TIME_RUN_GAME, 1);
 		availableLanguages = Singleton<LanguageController>.INSTANCE.GetAvailableLanguage ();
 	}
 
