@@ -113,9 +113,9 @@ public class GUIManager : MonoBehaviour {
 		timerGUIStyle.font = FontAssets.INSTANCE.getExtenderFont();
 		timerGUIStyle.fontStyle = FontStyle.Bold;
 		timerGUIStyle.alignment = TextAnchor.MiddleCenter;
-		GUIStyleState guiStyle00 = new GUIStyleState();
-        guiStyle00.textColor = Color.yellow;
-        timerGUIStyle.normal = guiStyle00;
+		GUIStyleState yellowState = new GUIStyleState();
+        yellowState.textColor = Color.yellow;
+        timerGUIStyle.normal = yellowState;
 
 		//ScoreStyle
 		scoreGUIStyle = new GUIStyle();
@@ -125,8 +125,8 @@ public class GUIManager : MonoBehaviour {
 		scoreGUIStyle.alignment = TextAnchor.MiddleLeft;
 		// Both styles share one state object, so a text colour change here applies to the timer as
 		// well.
-		guiStyle00.textColor = Color.yellow;
-        scoreGUIStyle.normal = guiStyle00;
+		yellowState.textColor = Color.yellow;
+        scoreGUIStyle.normal = yellowState;
 		
 		//AddedTimeStyle
 		addedtimeGUIStyle = new GUIStyle();
@@ -135,9 +135,9 @@ public class GUIManager : MonoBehaviour {
 		addedtimeGUIStyle.fontStyle = FontStyle.Bold;
 		addedtimeGUIStyle.alignment = TextAnchor.MiddleCenter;
 		
-        GUIStyleState guiStyle0 = new GUIStyleState();
-        guiStyle0.textColor = Color.green;
-        addedtimeGUIStyle.normal = guiStyle0;
+        GUIStyleState greenState = new GUIStyleState();
+        greenState.textColor = Color.green;
+        addedtimeGUIStyle.normal = greenState;
 		
 		
 		// Label strings and fonts are read once in Start, so a later language change is not shown
@@ -146,15 +146,15 @@ public class GUIManager : MonoBehaviour {
 	}
 	
 	void setRedTimerStyle(){
-		GUIStyleState guiStyle00 = new GUIStyleState();
-		guiStyle00.textColor = Color.red;
-		timerGUIStyle.normal = guiStyle00;
+		GUIStyleState redState = new GUIStyleState();
+		redState.textColor = Color.red;
+		timerGUIStyle.normal = redState;
 	}
 	
 	void SetYellowTimerStyle(){
-		GUIStyleState guiStyle00 = new GUIStyleState();
-		guiStyle00.textColor = Color.yellow;
-		timerGUIStyle.normal = guiStyle00;
+		GUIStyleState yellowState = new GUIStyleState();
+		yellowState.textColor = Color.yellow;
+		timerGUIStyle.normal = yellowState;
 	}
 	
 	 

@@ -26,31 +26,31 @@ public class GUIPortableScore : MonoBehaviour {
 	public void ShowPortableScore(int score, bool isPositive, HumanDistanceType distance){
 		
 		Vector3 targetPosition = new Vector3(0.5f, 0.5f, 1.0f);
-		GUIText g = (GUIText)Instantiate(portableScore, targetPosition, Quaternion.identity);
+		GUIText scoreGuiText = (GUIText)Instantiate(portableScore, targetPosition, Quaternion.identity);
 		if(isPositive){
-			g.color = Color.green;
+			scoreGuiText.color = Color.green;
 		}else{
-			g.color = Color.red;
+			scoreGuiText.color = Color.red;
 		}
 		// The shown value is the score multiplied by the distance enum's integer value.
 		score *= (int)distance;
-		g.text = score.ToString();
-		g.enabled = true;
+		scoreGuiText.text = score.ToString();
+		scoreGuiText.enabled = true;
 		
 		
 		// Destroying after 2 seconds ends the animation loop, which stops when the object becomes
 		// null.
-		Destroy(g.gameObject, 2);
-		StartCoroutine(AnimateGuiScore(g));
+		Destroy(scoreGuiText.gameObject, 2);
+		StartCoroutine(AnimateGuiScore(scoreGuiText));
 		
 		// Near hits get no badge. Any distance other than Normal or Far keeps the prefab's text.
 		if(distance != HumanDistanceType.Near){
-			Vector3 targetPosition2 = new Vector3(0.4f, 0.6f, 1.0f);
-			GUIText g2 = (GUIText)Instantiate(portableScore, targetPosition2, Quaternion.identity);
-			g2.enabled = true;
+			Vector3 badgePosition = new Vector3(0.4f, 0.6f, 1.0f);
+			GUIText badgeGuiText = (GUIText)Instantiate(portableScore, badgePosition, Quaternion.identity);
+			badgeGuiText.enabled = true;
 			
-			Destroy(g2.gameObject, 1.5f);
-			StartCoroutine(ShowMoreScoreIcon(g2, distance));
+			Destroy(badgeGuiText.gameObject, 1.5f);
+			StartCoroutine(ShowMoreScoreIcon(badgeGuiText, distance));
 		}
 				
 	}

@@ -89,9 +89,9 @@ public class HighscorePage : MonoBehaviour
 		textGUIStyle.fontStyle = FontStyle.Bold;
 		textGUIStyle.alignment = TextAnchor.MiddleRight;
 
-		GUIStyleState guiStyle = new GUIStyleState();
-		guiStyle.textColor = Color.white;
-		textGUIStyle.normal = guiStyle;
+		GUIStyleState styleState = new GUIStyleState();
+		styleState.textColor = Color.white;
+		textGUIStyle.normal = styleState;
 	}
 	
 	void OnGUI(){
