@@ -13,8 +13,6 @@ public class LoadingDatabase : MonoBehaviour {
 	public GUIText guiCaption;
 	public GUITexture guiDatabase;
 
-	public LoadingDatabase() {}
-
 	public static LoadingDatabase INSTANCE
 	{
 		get{

@@ -12,7 +12,6 @@ public class PauseMenu : MonoBehaviour
 
 	private Vector2 centerPosition;
 
-	public PauseMenu(){}
 	/// <summary>
 	/// Static, so the paused state is shared by every PauseMenu instance.
 	/// </summary>

@@ -19,8 +19,6 @@ public class ProfilePage : MonoBehaviour {
 
 	private ProfileMessage messageBox;
 
-	public ProfilePage() {}
-
 	void Start () {
 		AddEventToButtons();
 	}

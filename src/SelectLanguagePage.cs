@@ -18,8 +18,6 @@ public class SelectLanguagePage : MonoBehaviour {
 	private string selectedLanguageCode;
 	private int firstTimeGameRun;
 
-	public SelectLanguagePage(){}
-
 	void Start () {
 		languageManager = Singleton<LanguageController>.INSTANCE.GetLanguageManager ();
 		// GetInt returns 0 when the key is missing, so a fresh install takes the first-run path.
