@@ -30,13 +30,13 @@ public class LanguageController : Singleton<LanguageController>  {
 			else {
 				//default language
 				languageManager.ChangeLanguage("en-US");
-			}
 
-			// A supported system language replaces the default on a first run; a saved choice is
-			// kept.
-			SmartCultureInfo systemLanguage = languageManager.GetSupportedSystemLanguage();
-			if(systemLanguage != null && PlayerPrefs.GetInt(GameManager.IS_FIRST_TIME_RUN_GAME)!=1)
-				languageManager.ChangeLanguage(systemLanguage);
+				// A supported system language replaces the default on a first run; a saved choice
+				// is kept.
+				SmartCultureInfo systemLanguage = languageManager.GetSupportedSystemLanguage();
+				if(systemLanguage != null)
+					languageManager.ChangeLanguage(systemLanguage);
+			}
 
 			availableLanguages = GetAvailableLanguage();        
 
